@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using CALVONOR.Shared.UI.Blazor.Data;
-using CALVONOR.Shared.UI.Blazor.GaDataGridColumn;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -16,7 +14,7 @@ internal static class TypeInference
 {
     public static void CreateRadzenDropDown_0<TValue>(RenderTreeBuilder __builder, int seq, int __seq0, string __arg0, int __seq1, Microsoft.AspNetCore.Components.EventCallback<System.Object> __arg1, int __seq2, System.Collections.IEnumerable __arg2, int __seq3, bool __arg3, int __seq4, bool __arg4, int __seq5, System.Object __arg5, int __seq6, Microsoft.AspNetCore.Components.EventCallback<TValue> __arg6, int __seq7, System.Linq.Expressions.Expression<System.Func<TValue>> __arg7)
     {
-        __builder.OpenComponent<Radzen.Blazor.RadzenDropDown<TValue>>(seq);
+        __builder.OpenComponent<global::Radzen.Blazor.RadzenDropDown<TValue>>(seq);
         __builder.AddAttribute(__seq0, "Style", __arg0);
         __builder.AddAttribute(__seq1, "Change", __arg1);
         __builder.AddAttribute(__seq2, "Data", __arg2);

@@ -13,9 +13,9 @@ namespace __Blazor.GA.Shared.UI.Blazor.GaDropdownInput;
 
 internal static class TypeInference
 {
-    public static void CreateRadzenDropDown_0<TValue>(RenderTreeBuilder __builder, int seq, int __seq0, string __arg0, int __seq1, bool __arg1, int __seq2, bool __arg2, int __seq3, Radzen.FilterCaseSensitivity __arg3, int __seq4, System.Collections.IEnumerable __arg4, int __seq5, bool __arg5, int __seq6, Microsoft.AspNetCore.Components.EventCallback<Radzen.LoadDataArgs> __arg6, int __seq7, int __arg7, int __seq8, int __arg8, int __seq9, int __arg9, int __seq10, string __arg10, int __seq11, string __arg11, int __seq12, System.Object __arg12, int __seq13, Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.ElementReference> __arg13, int __seq14, bool __arg14, int __seq15, string __arg15, int __seq16, bool __arg16, int __seq17, Microsoft.AspNetCore.Components.EventCallback<System.Object> __arg17, int __seq18, bool __arg18, int __seq19, string __arg19, int __seq20, System.Object __arg20, int __seq21, Microsoft.AspNetCore.Components.EventCallback<TValue> __arg21, int __seq22, System.Linq.Expressions.Expression<System.Func<TValue>> __arg22, int __seq23, System.Action<Radzen.Blazor.RadzenDropDown<TValue>> __arg23)
+    public static void CreateRadzenDropDown_0<TValue>(RenderTreeBuilder __builder, int seq, int __seq0, string __arg0, int __seq1, bool __arg1, int __seq2, bool __arg2, int __seq3, global::Radzen.FilterCaseSensitivity __arg3, int __seq4, System.Collections.IEnumerable __arg4, int __seq5, bool __arg5, int __seq6, Microsoft.AspNetCore.Components.EventCallback<global::Radzen.LoadDataArgs> __arg6, int __seq7, int __arg7, int __seq8, int __arg8, int __seq9, int __arg9, int __seq10, string __arg10, int __seq11, string __arg11, int __seq12, System.Object __arg12, int __seq13, Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.ElementReference> __arg13, int __seq14, bool __arg14, int __seq15, string __arg15, int __seq16, bool __arg16, int __seq17, Microsoft.AspNetCore.Components.EventCallback<System.Object> __arg17, int __seq18, bool __arg18, int __seq19, string __arg19, int __seq20, System.Object __arg20, int __seq21, Microsoft.AspNetCore.Components.EventCallback<TValue> __arg21, int __seq22, System.Linq.Expressions.Expression<System.Func<TValue>> __arg22, int __seq23, System.Action<global::Radzen.Blazor.RadzenDropDown<TValue>> __arg23)
     {
-        __builder.OpenComponent<Radzen.Blazor.RadzenDropDown<TValue>>(seq);
+        __builder.OpenComponent<global::Radzen.Blazor.RadzenDropDown<TValue>>(seq);
         __builder.AddAttribute(__seq0, "Name", __arg0);
         __builder.AddAttribute(__seq1, "AllowClear", __arg1);
         __builder.AddAttribute(__seq2, "AllowFiltering", __arg2);
@@ -40,14 +40,14 @@ internal static class TypeInference
         __builder.AddAttribute(__seq21, "ValueChanged", __arg21);
         __builder.AddAttribute(__seq22, "ValueExpression", __arg22);
         __builder.AddComponentReferenceCapture(__seq23, (__value) => {
-            __arg23((Radzen.Blazor.RadzenDropDown<TValue>)__value);
+            __arg23((global::Radzen.Blazor.RadzenDropDown<TValue>)__value);
         }
         );
         __builder.CloseComponent();
     }
-    public static void CreateRadzenDropDown_1<TValue>(RenderTreeBuilder __builder, int seq, int __seq0, string __arg0, int __seq1, bool __arg1, int __seq2, bool __arg2, int __seq3, Radzen.FilterCaseSensitivity __arg3, int __seq4, System.Collections.IEnumerable __arg4, int __seq5, bool __arg5, int __seq6, int __arg6, int __seq7, int __arg7, int __seq8, int __arg8, int __seq9, string __arg9, int __seq10, string __arg10, int __seq11, System.Object __arg11, int __seq12, Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.ElementReference> __arg12, int __seq13, bool __arg13, int __seq14, string __arg14, int __seq15, bool __arg15, int __seq16, Microsoft.AspNetCore.Components.EventCallback<System.Object> __arg16, int __seq17, bool __arg17, int __seq18, string __arg18, int __seq19, System.Object __arg19, int __seq20, Microsoft.AspNetCore.Components.EventCallback<TValue> __arg20, int __seq21, System.Linq.Expressions.Expression<System.Func<TValue>> __arg21, int __seq22, System.Action<Radzen.Blazor.RadzenDropDown<TValue>> __arg22)
+    public static void CreateRadzenDropDown_1<TValue>(RenderTreeBuilder __builder, int seq, int __seq0, string __arg0, int __seq1, bool __arg1, int __seq2, bool __arg2, int __seq3, global::Radzen.FilterCaseSensitivity __arg3, int __seq4, System.Collections.IEnumerable __arg4, int __seq5, bool __arg5, int __seq6, int __arg6, int __seq7, int __arg7, int __seq8, int __arg8, int __seq9, string __arg9, int __seq10, string __arg10, int __seq11, System.Object __arg11, int __seq12, Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.ElementReference> __arg12, int __seq13, bool __arg13, int __seq14, string __arg14, int __seq15, bool __arg15, int __seq16, Microsoft.AspNetCore.Components.EventCallback<System.Object> __arg16, int __seq17, bool __arg17, int __seq18, string __arg18, int __seq19, System.Object __arg19, int __seq20, Microsoft.AspNetCore.Components.EventCallback<TValue> __arg20, int __seq21, System.Linq.Expressions.Expression<System.Func<TValue>> __arg21, int __seq22, System.Action<global::Radzen.Blazor.RadzenDropDown<TValue>> __arg22)
     {
-        __builder.OpenComponent<Radzen.Blazor.RadzenDropDown<TValue>>(seq);
+        __builder.OpenComponent<global::Radzen.Blazor.RadzenDropDown<TValue>>(seq);
         __builder.AddAttribute(__seq0, "Name", __arg0);
         __builder.AddAttribute(__seq1, "AllowClear", __arg1);
         __builder.AddAttribute(__seq2, "AllowFiltering", __arg2);
@@ -71,7 +71,7 @@ internal static class TypeInference
         __builder.AddAttribute(__seq20, "ValueChanged", __arg20);
         __builder.AddAttribute(__seq21, "ValueExpression", __arg21);
         __builder.AddComponentReferenceCapture(__seq22, (__value) => {
-            __arg22((Radzen.Blazor.RadzenDropDown<TValue>)__value);
+            __arg22((global::Radzen.Blazor.RadzenDropDown<TValue>)__value);
         }
         );
         __builder.CloseComponent();

@@ -1,0 +1,9 @@
+namespace CALVONOR.Shared.UI.Blazor;
+
+public enum ModalSize
+{
+    S,
+    M,
+    L,
+    XL
+}
