@@ -76,8 +76,8 @@ namespace CALVONOR.Shared.UI.Blazor
             {
                 __builder.AddAttribute(9, "ShowTime", true);
                 __builder.AddAttribute(10, "ShowSeconds", false);
-                __builder.AddAttribute(11, "HourStep", "1");
-                __builder.AddAttribute(12, "MinuteStep", "5");
+                __builder.AddAttribute(11, "HoursStep", "1");
+                __builder.AddAttribute(12, "MinutesStep", "5");
                 if (TimeOnly)
                 {
                     __builder.AddAttribute(13, "TimeOnly", true);

@@ -101,7 +101,7 @@ public class GaFileUpload : GaInput
                 __builder.AddAttribute(32, "class", "float-end");
                 __builder.OpenElement(33, "Button");
                 __builder.AddAttribute(34, "class", "btn btn-primary");
-                __builder.AddAttribute(35, "onclick", new Action<GaFileInfo>(RemoveFile));
+                __builder.AddAttribute(35, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => RemoveFile(null)));
                 __builder.AddContent(36, "Remove File");
                 __builder.CloseElement();
                 __builder.CloseElement();
@@ -237,7 +237,14 @@ public class GaFileUpload : GaInput
         {
             if (file != null) Files.Remove(file);
             if (!AllowMultiple && Files.Count == 0) BlockUpload = false;
+            if (UseManualUploadMode)
+            {
+                _filesManualMode = null;
+                _content = null;
+                _currentFileNameManualMode = "No File Selected";
+            }
             await OnDelete.InvokeAsync(file);
+            StateHasChanged();
         }, null, null);
     }
     
