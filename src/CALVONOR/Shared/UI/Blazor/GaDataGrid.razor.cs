@@ -302,7 +302,7 @@ namespace CALVONOR.Shared.UI.Blazor
             builder.CloseComponent();
         }
 
-        private async void LoadDataInternal(LoadDataArgs args)
+        private async Task LoadDataInternal(LoadDataArgs args)
         {
             FixTimeFilters(args);
             GridViewModel<TItem> gridData = await LoadData.Invoke(new GaGridArgs() { Where = args.Filter, OrderBy = args.OrderBy, Skip = args.Skip, Take = args.Top, AllColumnsSearch = allColsSearchText });
@@ -355,19 +355,19 @@ namespace CALVONOR.Shared.UI.Blazor
             await radZengrid.Reload();
         }
 
-        private async void RowSelectMultiSelect(TItem row)
+        private async Task RowSelectMultiSelect(TItem row)
         {
             if (!selectedRows.Contains(row))
             {
                 selectedRows.Add(row);
             }
 
-            ShowOrHideMultiselectRowMenu();
+            await ShowOrHideMultiselectRowMenu();
 
             await SelectedRowsChanged.InvokeAsync(selectedRows);
         }
 
-        private async void RowDeselectMultiSelect(TItem row)
+        private async Task RowDeselectMultiSelect(TItem row)
         {
             if (selectedRows.Contains(row))
             {
@@ -377,7 +377,7 @@ namespace CALVONOR.Shared.UI.Blazor
 
             await SelectedRowsChanged.InvokeAsync(selectedRows);
 
-            ShowOrHideMultiselectRowMenu();
+            await ShowOrHideMultiselectRowMenu();
         }
 
         private async void SelectAllClick()
@@ -404,12 +404,12 @@ namespace CALVONOR.Shared.UI.Blazor
                     allSelected = false;
                 }
             
-            ShowOrHideMultiselectRowMenu();
+            await ShowOrHideMultiselectRowMenu();
 
             await SelectedRowsChanged.InvokeAsync(selectedRows);
         }
 
-        private async void ShowOrHideMultiselectRowMenu()
+        private async Task ShowOrHideMultiselectRowMenu()
         {
             if (this.RowMenuItems != null && this.RowMenuItems.Where(x => x.AllowMultiSelect == true).Count() > 0 && selectedRows.Count > 1)
             {
@@ -443,22 +443,23 @@ namespace CALVONOR.Shared.UI.Blazor
             return this.data;
         }
 
-        private async void OnSearchChanged(string value)
+        private async Task OnSearchChanged(string value)
         {
             allColsSearchText = value;
             Guid searchId = Guid.NewGuid();
             allColSearchId = searchId;
-            await Task.Delay(1000).ContinueWith(t => DoAllColumnSearch(searchId));
+            await Task.Delay(1000);
+            await DoAllColumnSearch(searchId);
         }
 
         RadzenDataGrid<TItem> radZengrid;
 
-        private void DoAllColumnSearch(Guid searchInstance)
+        private async Task DoAllColumnSearch(Guid searchInstance)
         {
             // only do search if it is the last search we started.
             if (allColSearchId == searchInstance)
             {
-                radZengrid.Reload();
+                await radZengrid.Reload();
             }
         }
 

@@ -187,6 +187,11 @@ namespace CALVONOR.Shared.UI.Blazor
                     __builder.AddAttribute(8, "FilterValue", _selectedFilterStrings);
                     __builder.AddAttribute(9, "FilterOperator", Radzen.FilterOperator.Contains);
                     __builder.AddAttribute(10, "LogicalFilterOperator", LogicalFilterOperator.Or);
+                    __builder.AddAttribute(12, "SortOrder", radzenSortOrder);
+                    __builder.AddAttribute(13, "FormatString", FormatString);
+                    __builder.AddAttribute(14, "Width", Width);
+                    __builder.AddAttribute(15, "Frozen", Frozen);
+                    __builder.AddAttribute(16, "Visible", Visible);
                     __builder.AddAttribute(11, "FilterTemplate", (RenderFragment<RadzenDataGridColumn<TItem>>)(context => __builder2 =>
                     {
                         __builder2.OpenComponent<RadzenDropDown<IEnumerable<string>>>(0);

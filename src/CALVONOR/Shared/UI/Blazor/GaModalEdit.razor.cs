@@ -361,7 +361,7 @@ namespace CALVONOR.Shared.UI.Blazor
         private string GetClass() => ModalUtils.GetModalSizeClass(this.ModalSize);
 
 
-        private async void ValidFormSubmitted(EditContext editContext)
+        private async Task ValidFormSubmitted(EditContext editContext)
         {
             if (SaveButtonSubmitType)
                 await Save();
