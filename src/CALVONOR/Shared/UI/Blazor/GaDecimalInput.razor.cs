@@ -25,7 +25,7 @@ public class GaDecimalInput : GaInput
         return true;
     }
 
-    private async void OnInputInternal(ChangeEventArgs e)
+    private async Task OnInputInternal(ChangeEventArgs e)
     {
         if (OnInput.HasDelegate)
             await OnInput.InvokeAsync(e);

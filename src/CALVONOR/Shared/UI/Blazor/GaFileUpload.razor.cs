@@ -177,6 +177,7 @@ public class GaFileUpload : GaInput
 
     private async Task HandleSelected(InputFileChangeEventArgs e)
     {
+        _content?.Dispose();
         _content = new();
         var fileIndex = 0;
         _filesManualMode = e.GetMultipleFiles();

@@ -52,7 +52,7 @@ public class GaHTMLEditor : GaInput
         return true;
     }
     
-    private async void OnInputInternal(string value)
+    private async Task OnInputInternal(string value)
     {
         if (OnInput.HasDelegate) await OnInput.InvokeAsync(value);
     }

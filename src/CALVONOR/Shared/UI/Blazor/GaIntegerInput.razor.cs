@@ -45,7 +45,7 @@ public partial class GaIntegerInput : GaInput
     /// Passes every raw input event to OnInput when the owner has attached a handler; committed
     /// values arrive separately through OnFieldChanged.
     /// </summary>
-    private async void OnInputInternal(ChangeEventArgs e)
+    private async Task OnInputInternal(ChangeEventArgs e)
     {
         if (OnInput.HasDelegate)
             await OnInput.InvokeAsync(e);

@@ -94,7 +94,7 @@ namespace CALVONOR.Shared.UI.Blazor
             else return true;
         }
 
-        private async void OnPasswordInput(ChangeEventArgs args)
+        private async Task OnPasswordInput(ChangeEventArgs args)
         {
             if (OnInput.HasDelegate) await OnInput.InvokeAsync(args);
         }

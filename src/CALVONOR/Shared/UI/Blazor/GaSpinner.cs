@@ -2,7 +2,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace CALVONOR.Shared.UI.Blazor
 {
-    public class GaSpinner : ComponentBase
+    public class GaSpinner : ComponentBase, IDisposable
     {
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {
@@ -37,6 +37,12 @@ namespace CALVONOR.Shared.UI.Blazor
         {
             IsVisible = false;
             StateHasChanged();
+        }
+
+        public void Dispose()
+        {
+            SpinnerService.OnShow -= ShowSpinner;
+            SpinnerService.OnHide -= HideSpinner;
         }
     }
 }

@@ -76,7 +76,7 @@ namespace CALVONOR.Shared.UI.Blazor
             await FieldChanged.InvokeAsync(field);
         }
 
-        private async void OnInputInternal(ChangeEventArgs e)
+        private async Task OnInputInternal(ChangeEventArgs e)
         {
             if (OnInput.HasDelegate) await OnInput.InvokeAsync(e);
         }

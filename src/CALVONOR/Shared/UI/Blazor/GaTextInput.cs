@@ -85,7 +85,7 @@ namespace CALVONOR.Shared.UI.Blazor
             await FieldChanged.InvokeAsync(field);
         }
 
-        private async void OnInputInternal(ChangeEventArgs e)
+        private async Task OnInputInternal(ChangeEventArgs e)
         {
             if (UpperCase) field = e.Value?.ToString()?.ToUpper();
 
