@@ -67,9 +67,8 @@ public class GaFileUpload : GaInput
             if (AllowMultiple)
             {
                 __builder.OpenComponent<InputFile>(12);
-                __builder.AddAttribute(13, "AdditionalAttributes", _additionalAttributesManualMode);
+                __builder.AddAttribute(13, "AdditionalAttributes", new Dictionary<string, object>(_additionalAttributesManualMode) { { "multiple", true } });
                 __builder.AddAttribute(14, "OnChange", EventCallback.Factory.Create<InputFileChangeEventArgs>(this, HandleSelected));
-                __builder.AddAttribute(15, "multiple", true);
                 __builder.CloseComponent();
             }
             else
