@@ -240,6 +240,7 @@ public class GaFileUpload : GaInput
             if (UseManualUploadMode)
             {
                 _filesManualMode = null;
+                _content?.Dispose();
                 _content = null;
                 _currentFileNameManualMode = "No File Selected";
             }
