@@ -24,18 +24,18 @@ namespace CALVONOR.Shared.UI.Blazor
             PanelSize? parentSize)
         {
             if (parentSize == null) return ControlUtils.GetControlSizeClass(controlSize);
-            int num = 12 / (int)parentSize.Value;
-            double num2 = (double) (groupSize.HasValue ? (int) groupSize.Value : 12) / (double) num;
-            int roundedHalfWidthDouble = (int) (Math.Round(num2 / 2.0, MidpointRounding.AwayFromZero) * 2.0);
-            var roundedHalfWidthPanelSize = Enum.IsDefined(typeof (PanelSize), roundedHalfWidthDouble) ? (PanelSize) roundedHalfWidthDouble : (PanelSize) 2;
+            int parentsPerRow = (int) PanelSize.XXL / (int)parentSize.Value;
+            double groupWidth = (double) (groupSize.HasValue ? (int) groupSize.Value : (int) PanelSize.XXL) / parentsPerRow;
+            int roundedHalfWidthDouble = (int) (Math.Round(groupWidth / 2.0, MidpointRounding.AwayFromZero) * 2.0);
+            var roundedHalfWidthPanelSize = Enum.IsDefined(typeof (PanelSize), roundedHalfWidthDouble) ? (PanelSize) roundedHalfWidthDouble : PanelSize.XS;
             if (roundedHalfWidthPanelSize != PanelSize.XXL)
             {
-                if ((int) roundedHalfWidthPanelSize <= 6)
+                if (roundedHalfWidthPanelSize <= PanelSize.M)
                     controlSize += 3;
                 else
                     controlSize += 1;
 
-                if ((int) controlSize > 5) controlSize = ControlSize.XXL;
+                if (controlSize > ControlSize.XXL) controlSize = ControlSize.XXL;
 
             }
 
