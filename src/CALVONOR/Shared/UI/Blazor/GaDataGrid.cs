@@ -187,7 +187,7 @@ namespace CALVONOR.Shared.UI.Blazor
                         builder.OpenElement(34, "button");
                         builder.AddAttribute(35, "class", "btn btn-primary");
                         builder.AddAttribute(36, "style", "min-width:10em;font-size:80%;");
-                        builder.AddAttribute(37, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Action(() => item.MultiRowCallBack.Invoke(selectedRows))));
+                        builder.AddAttribute(37, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => item.MultiRowCallBack.Invoke(selectedRows)));
                         builder.AddAttribute(38, "disabled", item.Disabled);
                         builder.AddContent(39, item.Name);
                         builder.CloseElement();

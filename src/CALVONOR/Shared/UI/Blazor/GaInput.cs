@@ -21,7 +21,7 @@ public class GaInput : ComponentBase
     protected string GetInputOuterClass()
     {
         if (!string.IsNullOrEmpty(CalculatedSize)) return CalculatedSize;
-        CalculatedSize = ControlUtils.GetControlSizeClass(ControlSize, EditGroup?.PanelSize ?? null, EditGroupPanel?.PanelSize ?? null);
+        CalculatedSize = ControlUtils.GetControlSizeClass(ControlSize, EditGroup?.PanelSize, EditGroupPanel?.PanelSize);
         return CalculatedSize;
     }
 }

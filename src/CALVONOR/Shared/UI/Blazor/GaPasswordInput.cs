@@ -9,13 +9,13 @@ namespace CALVONOR.Shared.UI.Blazor
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {
             __builder.OpenComponent<GaInputWrapper>(0);
-            __builder.AddAttribute(1, "ActionButton", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GaButtonInfo>(ActionButton));
+            __builder.AddAttribute(1, "ActionButton", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GaButtonInfo>(ActionButton));
             __builder.AddAttribute(2, "ClassName", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(GetInputOuterClass()));
             __builder.AddAttribute(3, "ForInputForm", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(ForInputForm));
             __builder.AddAttribute(4, "Label", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Label));
             __builder.AddAttribute(5, "Name", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Name));
             __builder.AddAttribute(6, "Mandatory", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(Mandatory));
-            __builder.AddAttribute(7, "ChildContent", (MulticastDelegate)new RenderFragment((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
+            __builder.AddAttribute(7, "ChildContent", (RenderFragment)(__builder2 =>
             {
                 __builder2.OpenElement(8, "div");
                 __builder2.AddAttribute(9, "class", "input-group");

@@ -9,13 +9,13 @@ namespace CALVONOR.Shared.UI.Blazor
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {
             __builder.OpenComponent<GaInputWrapper>(0);
-            __builder.AddAttribute(1, "ActionButton", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GaButtonInfo>(ActionButton));
+            __builder.AddAttribute(1, "ActionButton", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GaButtonInfo>(ActionButton));
             __builder.AddAttribute(2, "ClassName", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(GetInputOuterClass()));
             __builder.AddAttribute(3, "ForInputForm", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(ForInputForm));
             __builder.AddAttribute(4, "Label", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Label));
             __builder.AddAttribute(5, "Name", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Name));
             __builder.AddAttribute(6, "Mandatory", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(Mandatory));
-            __builder.AddAttribute(7, "ChildContent", (MulticastDelegate)new RenderFragment((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
+            __builder.AddAttribute(7, "ChildContent", (RenderFragment)(__builder2 =>
             {
                 __builder2.OpenElement(8, "textarea");
                 __builder2.AddAttribute(9, "name", Name);
@@ -25,9 +25,9 @@ namespace CALVONOR.Shared.UI.Blazor
                 __builder2.AddAttribute(13, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, OnFieldChanged));
                 __builder2.AddAttribute(14, "oninput", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, OnInputInternal));
                 __builder2.AddAttribute(15, "type", "text");
-                __builder2.AddAttribute(16, "minlength", (object)MinLength);
-                __builder2.AddAttribute(17, "maxlength", (object)MaxLength);
-                __builder2.AddAttribute(18, "rows", (object)Rows);
+                __builder2.AddAttribute(16, "minlength", MinLength);
+                __builder2.AddAttribute(17, "maxlength", MaxLength);
+                __builder2.AddAttribute(18, "rows", Rows);
                 __builder2.AddAttribute(19, "disabled", Disabled);
                 __builder2.CloseElement();
                 __builder2.AddMarkupContent(20, "\r\n    ");

@@ -9,13 +9,13 @@ namespace CALVONOR.Shared.UI.Blazor
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {
             __builder.OpenComponent<GaInputWrapper>(0);
-            __builder.AddAttribute(1, "ActionButton", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GaButtonInfo>(ActionButton));
+            __builder.AddAttribute(1, "ActionButton", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<GaButtonInfo>(ActionButton));
             __builder.AddAttribute(2, "ClassName", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(GetInputOuterClass()));
             __builder.AddAttribute(3, "ForInputForm", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(ForInputForm));
             __builder.AddAttribute(4, "Label", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Label));
             __builder.AddAttribute(5, "Name", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Name));
             __builder.AddAttribute(6, "Mandatory", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(Mandatory));
-            __builder.AddAttribute(7, "ChildContent", (MulticastDelegate)new RenderFragment((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
+            __builder.AddAttribute(7, "ChildContent", (RenderFragment)(__builder2 =>
             {
                 __builder2.OpenElement(8, "input");
                 __builder2.AddAttribute(9, "name", Name);
@@ -24,8 +24,8 @@ namespace CALVONOR.Shared.UI.Blazor
                 __builder2.AddAttribute(12, "value", @field);
                 __builder2.AddAttribute(13, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, OnFieldChanged));
                 __builder2.AddAttribute(14, "type", "text");
-                __builder2.AddAttribute(15, "minlength", (object)MinLength);
-                __builder2.AddAttribute(16, "maxlength", (object)MaxLength);
+                __builder2.AddAttribute(15, "minlength", MinLength);
+                __builder2.AddAttribute(16, "maxlength", MaxLength);
                 __builder2.AddAttribute(17, "disabled", Disabled);
                 __builder2.AddAttribute(18, "autocomplete", Autocomplete);
                 __builder2.AddAttribute(19, "oninput", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.ChangeEventArgs>(this, OnInputInternal));
