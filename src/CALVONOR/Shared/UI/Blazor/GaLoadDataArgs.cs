@@ -6,7 +6,7 @@ namespace CALVONOR.Shared.UI.Blazor
     {
         internal static GaLoadDataArgs CreateFromRadzenArgs(LoadDataArgs args)
         {
-            var result = new GaLoadDataArgs() {
+            return new GaLoadDataArgs() {
                 Filter = args.Filter,
                 Filters = args.Filters,
                 OrderBy = args.OrderBy,
@@ -14,7 +14,6 @@ namespace CALVONOR.Shared.UI.Blazor
                 Sorts = args.Sorts,
                 Top = args.Top
             };
-            return result;
         }
     }
 }

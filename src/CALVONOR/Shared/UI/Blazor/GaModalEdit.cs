@@ -306,13 +306,12 @@ namespace CALVONOR.Shared.UI.Blazor
         }
         private protected void ShowNotification(string message)
         {
-            NotificationMessage NotificationMessage = new NotificationMessage()
+            NotificationService.Notify(new NotificationMessage()
             {
                 Severity = NotificationSeverity.Error,
                 Detail = message,
                 Duration = 10000
-            };
-            NotificationService.Notify(NotificationMessage);
+            });
         }
         public void AddIsValidCheck(Func<bool> isValidFunction, string label)
         {
@@ -331,7 +330,7 @@ namespace CALVONOR.Shared.UI.Blazor
         }
         public async void ShowErrorsAsDialog(List<string> errors)
         {
-            var result = await DialogService.OpenAsync("Errors occured with this process", ds => builder =>
+            await DialogService.OpenAsync("Errors occured with this process", ds => builder =>
             {
                 builder.OpenElement(0, "div");
                 builder.OpenElement(1, "ul");

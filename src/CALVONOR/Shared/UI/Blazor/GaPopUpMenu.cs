@@ -18,7 +18,7 @@ namespace CALVONOR.Shared.UI.Blazor
 
         public async Task Open(string title, TItem item)
         {
-            var result = await DialogService.OpenAsync("Row Actions", ds =>
+            await DialogService.OpenAsync("Row Actions", ds =>
             builder =>
             {
                 builder.OpenElement(0, "div");
