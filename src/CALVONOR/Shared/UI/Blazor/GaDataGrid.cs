@@ -298,7 +298,7 @@ namespace CALVONOR.Shared.UI.Blazor
                 }
                 columns.AddContent(81, ChildContent);
             }));
-            builder.AddComponentReferenceCapture(82, value => radZengrid = (RadzenDataGrid<TItem>)value);
+            builder.AddComponentReferenceCapture(82, value => radzenGrid = (RadzenDataGrid<TItem>)value);
             builder.CloseComponent();
         }
 
@@ -352,7 +352,7 @@ namespace CALVONOR.Shared.UI.Blazor
         public async Task Reload()
         {
 
-            await radZengrid.Reload();
+            await radzenGrid.Reload();
         }
 
         private async Task RowSelectMultiSelect(TItem row)
@@ -386,7 +386,7 @@ namespace CALVONOR.Shared.UI.Blazor
                 if (checkboxCheckAll.Value == true)
                 {
                     var dataTemp = data;
-                    var loadingMessgeTemp = loadingDataMessage;
+                    var loadingMessageTemp = loadingDataMessage;
                     if (count > 1000)
                     {
                         loadingDataMessage = "Please wait, selecting all rows, this process can take a while...";
@@ -395,7 +395,7 @@ namespace CALVONOR.Shared.UI.Blazor
                     var allRowsAcrossPages = await LoadData.Invoke(new GaGridArgs { Where = cachedLoadDataArgs.Filter, OrderBy = cachedLoadDataArgs.OrderBy });
                     selectedRows = (IList<TItem>)allRowsAcrossPages.Items;
                     data = dataTemp;
-                    loadingDataMessage = loadingMessgeTemp;
+                    loadingDataMessage = loadingMessageTemp;
                     allSelected = true;
                 }
                 else
@@ -452,14 +452,14 @@ namespace CALVONOR.Shared.UI.Blazor
             await DoAllColumnSearch(searchId);
         }
 
-        RadzenDataGrid<TItem> radZengrid;
+        RadzenDataGrid<TItem> radzenGrid;
 
         private async Task DoAllColumnSearch(Guid searchInstance)
         {
             // only do search if it is the last search we started.
             if (allColSearchId == searchInstance)
             {
-                await radZengrid.Reload();
+                await radzenGrid.Reload();
             }
         }
 
