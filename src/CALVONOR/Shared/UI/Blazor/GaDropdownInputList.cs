@@ -125,7 +125,6 @@ public class GaDropdownInputList<TValues, TField> : GaInput
         );
         __builder.CloseComponent();
     }
-    #pragma warning restore 1998
     [Parameter]
     public List<TValues> Values { get; set; } = new();
     [Parameter]
